@@ -48,7 +48,7 @@ public class HeliCopFunctions1 : MonoBehaviour
 		Vector3 frontright = transform.TransformDirection (Vector3.left);
 		Debug.DrawRay (transform.position + new Vector3 (frontoffSets2.x, frontoffSets2.y, frontoffSets2.z), frontright * 5, Color.red);
 		if (Physics.Raycast (transform.position + new Vector3 (frontoffSets2.x, frontoffSets2.y, frontoffSets2.z), frontright, out hit2, 20)) {
-			if (hit2.collider.name == "destination2") {
+			if (hit2.collider.tag == "destination2") {
 				StartCoroutine ("LevelComplete");
 			}
 			if (hit2.collider.tag != "destination2" && hit2.collider.tag != "helipad") {

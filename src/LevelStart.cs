@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelStart : MonoBehaviour
+{
+	public static int counter;
+}
