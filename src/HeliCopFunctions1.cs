@@ -73,6 +73,7 @@ public class HeliCopFunctions1 : MonoBehaviour
 
 	IEnumerator LevelFailed ()
 	{
+		enabled = false;
 		yield return new WaitForSeconds (0.1f);
 		joystickup.SetActive (false);
 		joystickturn.SetActive (false);

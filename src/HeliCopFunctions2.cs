@@ -60,6 +60,7 @@ public class HeliCopFunctions2 : MonoBehaviour
 
 	IEnumerator LevelFailed ()
 	{
+		enabled = false;
 		yield return new WaitForSeconds (0.1f);
 
 		joystickup.SetActive (false);

@@ -44,7 +44,15 @@ public class HelicopterTests
 		Assert.False (level.heli.activeSelf || level["fan1"].activeSelf || level["arrow"].activeSelf || level["joystickup"].activeSelf);
 	}
 
-	static void CrashesAt (Vector3 at) => Assert.True (Ends (at, "Untagged", "failed", 1.6f)["blast"].activeSelf);
+	// The failure dialog shows once: hidden again, it stays hidden while the obstacle is still hit.
+	static void CrashesAt (Vector3 at)
+	{
+		var level = Ends (at, "Untagged", "failed", 1.6f);
+		Assert.True (level["blast"].activeSelf);
+		level["failed"].SetActive (false);
+		Run (2);
+		Assert.Null (level.Shown ());
+	}
 
 	[Fact]
 	public void LandingRayEndsTheFlightByTheTagBelow ()
