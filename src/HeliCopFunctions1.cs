@@ -28,10 +28,10 @@ public class HeliCopFunctions1 : MonoBehaviour
 	{
 		// Local right axis in world space, so the ray turns with the aircraft.
 		Vector3 frontleft = transform.TransformDirection (Vector3.right);
-		Debug.DrawRay (transform.position + new Vector3 (frontoffSets1.x, frontoffSets1.y, frontoffSets1.z), frontleft * 5, Color.red);
+		Debug.DrawRay (transform.position + frontoffSets1, frontleft * 5, Color.red);
 		// The offset is added in world axes and does not rotate; only colliders within 20 units
 		// count.
-		if (Physics.Raycast (transform.position + new Vector3 (frontoffSets1.x, frontoffSets1.y, frontoffSets1.z), frontleft, out hit1, 20)) {
+		if (Physics.Raycast (transform.position + frontoffSets1, frontleft, out hit1, 20)) {
 			print ("My DST" + hit1.collider.tag);
 			print ("My Fail" + hit1.collider.name);
 			if (hit1.collider.tag == "destination2") {	
@@ -46,8 +46,8 @@ public class HeliCopFunctions1 : MonoBehaviour
 		}
 
 		Vector3 frontright = transform.TransformDirection (Vector3.left);
-		Debug.DrawRay (transform.position + new Vector3 (frontoffSets2.x, frontoffSets2.y, frontoffSets2.z), frontright * 5, Color.red);
-		if (Physics.Raycast (transform.position + new Vector3 (frontoffSets2.x, frontoffSets2.y, frontoffSets2.z), frontright, out hit2, 20)) {
+		Debug.DrawRay (transform.position + frontoffSets2, frontright * 5, Color.red);
+		if (Physics.Raycast (transform.position + frontoffSets2, frontright, out hit2, 20)) {
 			if (hit2.collider.tag == "destination2") {
 				StartCoroutine ("LevelComplete");
 			}
