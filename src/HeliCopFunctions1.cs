@@ -27,11 +27,11 @@ public class HeliCopFunctions1 : MonoBehaviour
 	void Update ()
 	{
 		// Local right axis in world space, so the ray turns with the aircraft.
-		Vector3 frontleft = transform.TransformDirection (Vector3.right);
-		Debug.DrawRay (transform.position + frontoffSets1, frontleft * 5, Color.red);
+		Vector3 right = transform.TransformDirection (Vector3.right);
+		Debug.DrawRay (transform.position + frontoffSets1, right * 5, Color.red);
 		// The offset is added in world axes and does not rotate; only colliders within 20 units
 		// count.
-		if (Physics.Raycast (transform.position + frontoffSets1, frontleft, out hit1, 20)) {
+		if (Physics.Raycast (transform.position + frontoffSets1, right, out hit1, 20)) {
 			print ("My DST" + hit1.collider.tag);
 			print ("My Fail" + hit1.collider.name);
 			if (hit1.collider.tag == "destination2") {	
@@ -45,9 +45,9 @@ public class HeliCopFunctions1 : MonoBehaviour
 			}
 		}
 
-		Vector3 frontright = transform.TransformDirection (Vector3.left);
-		Debug.DrawRay (transform.position + frontoffSets2, frontright * 5, Color.red);
-		if (Physics.Raycast (transform.position + frontoffSets2, frontright, out hit2, 20)) {
+		Vector3 left = transform.TransformDirection (Vector3.left);
+		Debug.DrawRay (transform.position + frontoffSets2, left * 5, Color.red);
+		if (Physics.Raycast (transform.position + frontoffSets2, left, out hit2, 20)) {
 			if (hit2.collider.tag == "destination2") {
 				StartCoroutine ("LevelComplete");
 			}

@@ -28,9 +28,9 @@ public class HeliCopFunctions2 : MonoBehaviour
 	{
 		// Local down axis in world space; the ray only reaches 1 unit, so it detects contact just
 		// below the aircraft.
-		Vector3 fwd = transform.TransformDirection (Vector3.down);
-		Debug.DrawRay (transform.position + frontoffSets1, fwd * 3, Color.red);
-		if (Physics.Raycast (transform.position + frontoffSets1, fwd, out hit1, 1)) {
+		Vector3 down = transform.TransformDirection (Vector3.down);
+		Debug.DrawRay (transform.position + frontoffSets1, down * 3, Color.red);
+		if (Physics.Raycast (transform.position + frontoffSets1, down, out hit1, 1)) {
 			print ("My DST" + hit1.collider.tag);
 			print ("My Fail" + hit1.collider.name);
 			if (hit1.collider.tag == "destination2") {	
